@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AchievementUnlockHandler : MonoBehaviour
+{
+    public static AchievementUnlockHandler myScript;
+
+	public AchievementUnlockHandler()
+	{
+
+	}
+
+	void Awake()
+    {
+        // The last instance to run Awake owns myScript.
+        myScript = this;
+    }
+    public void Check_AchievementUnlock()
+    {
+        
+    }
+}

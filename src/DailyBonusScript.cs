@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class DailyBonusScript : MonoBehaviour
+{
+
+    public static string _dailyBonusStrin = "CheckDailyBonus";
+    public static string _dailyBonusDaysCount = "CheckDailyBonusDays";
+    public static string _dailyBonusClaimed = "IsDailyBonusClaimed";
+
+    public static bool isDailyBonusAvaliable;
+
+    /// <summary>
+    /// Runs on every Awake and always rewrites the stored date to today.
+    /// </summary>
+    void Awake()
+    {
+        // First run: bonus available, streak of 1, not yet claimed.
+        if (!PlayerPrefs.HasKey(_dailyBonusStrin))
+        {
+            isDailyBonusAvaliable = true;
+            PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString());
+            PlayerPrefs.SetInt(_dailyBonusDaysCount, 1);
+            PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
+        }
+        else
+        {
+            System.DateTime presentDateTime = System.DateTime.Today;
+            // Written by ToString and read back by Parse, both using the current culture, so the
+            // two must use the same culture.
+            System.DateTime dailyStringTime = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin));
+            System.TimeSpan differenceBetween = presentDateTime - dailyStringTime;
+
+            int days = PlayerPrefs.GetInt(_dailyBonusDaysCount);
+
+            // Both dates are midnight values from Today, so the gap is whole days. Exactly one day
+            // after a claim, the streak grows by one.
+            if (differenceBetween.TotalDays == 1 && PlayerPrefs.GetInt(_dailyBonusClaimed) == 1)
+            {
+                days++;
+                isDailyBonusAvaliable = true;
+                PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
+            }
+            else if (differenceBetween.TotalDays <= 0)
+            {
+                if (PlayerPrefs.GetInt(_dailyBonusClaimed) == 0)
+                {
+                    isDailyBonusAvaliable = true;
+                }
+                else
+                {
+                    isDailyBonusAvaliable = false;
+                }
+            }
+            else
+            {
+                PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
+                days = 1;
+                isDailyBonusAvaliable = true;
+            }
+
+
+            PlayerPrefs.SetString(_dailyBonusStrin, presentDateTime.ToString());
+            PlayerPrefs.SetInt(_dailyBonusDaysCount, days);
+
+        }
+    }
+}
