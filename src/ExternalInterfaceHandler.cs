@@ -244,7 +244,11 @@ public class ExternalInterfaceHandler : MonoBehaviour
                     MyAdsManager.myScript.Push_LB(ScoreVal);
                 break;
             case eBUTTON_CALL_STATE.SubmitAchievement:
-
+                // ScoreVal carries AchievementsHandler's achievement number.
+                if (MyAdsManager.myScript)
+                    MyAdsManager.myScript.AchievementSubmit(new string[] { GPGSIds.achievement_escape_starts, GPGSIds.achievement_gangsta,
+                        GPGSIds.achievement_be_fit, GPGSIds.achievement_aspirin, GPGSIds.achievement_holy_protector,
+                        GPGSIds.achievement_punch_harder, GPGSIds.achievement_aspirin_adict, GPGSIds.achievement_holy_dome }[ScoreVal]);
                 break;
 
         }

@@ -52,7 +52,7 @@ public class MyAdsManager : MonoBehaviour
     }
     public void Call_Authenticate()
     {
-
+        Call_GPAuthenticate();
     }
 
     public void ShowGPlusBtn()
@@ -91,8 +91,7 @@ public class MyAdsManager : MonoBehaviour
 
     public void Push_LB(string id, int score)
     {
-        // The id argument is not passed on; the score goes out with an empty leaderboard id.
-        GooglePlayGamesHandler.Instance.ReportScore(string.Empty, score);
+        GooglePlayGamesHandler.Instance.ReportScore(id, score);
         print("Score Push Here");
     }
 
@@ -220,6 +219,7 @@ public class MyAdsManager : MonoBehaviour
 
     public void Call_PuchaseCheck(int _value)
     {
+        PluginManager.Instance.PurchaseProduct(_value, PluginManager.InAppPriceType.Normal);
     }
 
         /// <summary>

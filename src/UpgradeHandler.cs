@@ -318,6 +318,7 @@ public class UpgradeHandler : MonoBehaviour
         {
             obj_PacksUpgradeButtons.SetActive(false);
             txt_PacksDes.text = "Upgrade\nCompleted";
+            iUpgradeCount++;
             if (AchievementsHandler.Instance)
             {
                 //achievement
@@ -344,8 +345,7 @@ public class UpgradeHandler : MonoBehaviour
             txt_PacksVideoCount.text = "" + (punchUpgradeVideo[StaticVariables.iPunchUpgrade] - PlayerPrefs.GetInt("Video_PunchUpgrade" + StaticVariables.iPunchUpgrade));
         }
 
-        // The combined purchase button hides only when iUpgradeCount reaches 2, and only the
-        // health branch increments it.
+        // The combined purchase button hides once both upgrades are complete.
         if (iUpgradeCount == 2)
         {
             obj_UpgradePurchaseBtn.SetActive(false);
@@ -450,14 +450,13 @@ public class UpgradeHandler : MonoBehaviour
 
         SetSelectedWeaponEnable();
 
-        // Browsing is limited to indices 0..5 here and in ShowNextWeapon, though the tables hold 7
-        // entries.
+        // Browsing covers indices 0..6 here and in ShowNextWeapon, the 7 entries of the tables.
         if (weaponToShow == 0)
         {
             Btn_Prev.SetActive(false);
         }
 
-        else if (weaponToShow == 5)
+        else if (weaponToShow == 6)
         {
             btn_Next.SetActive(false);
         }
@@ -548,7 +547,7 @@ public class UpgradeHandler : MonoBehaviour
 
     void ShowNextWeapon()
     {
-        if (weaponToShow >= 5)
+        if (weaponToShow >= 6)
         {
             return;
         }

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+/// <summary>
+/// The main menu page: its buttons, the coin shop, the sign-in button and the discount popup.
+/// </summary>
+public class MenuPageHandler : MonoBehaviour
+{
+    public static MenuPageHandler Instance;
+
+    public GameObject obj_Store;
+    public GameObject obj_SignIn;
+    public GameObject obj_DiscountPopUp;
+    public Text txt_Discount;
+    public bool isShowDiscount;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void OnButtonClick(string _btnName)
+    {
+        if (SoundsHandler.Instance)
+        {
+            SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.Button);
+        }
+
+        if (_btnName == "Shop")
+        {
+            obj_Store.SetActive(true);
+        }
+    }
+
+    public void OnSignedIn()
+    {
+        obj_SignIn.SetActive(false);
+    }
+
+    public void OnsignedOut()
+    {
+        obj_SignIn.SetActive(true);
+    }
+
+    public IEnumerator ShowDiscountPopUP(string text, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        txt_Discount.text = text;
+        obj_DiscountPopUp.SetActive(true);
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.Characters.ThirdPerson
+{
+    /// <summary>
+    /// The player's control; a hit sets m_GetHit and the next frame plays the hit animation.
+    /// </summary>
+    public class ThirdPersonUserControl : MonoBehaviour
+    {
+        public bool m_GetHit;
+        public ThirdPersonCharacter m_Character;
+
+        Animator m_Animator;
+
+        void Awake()
+        {
+            m_Character = GetComponent<ThirdPersonCharacter>();
+            m_Animator = GetComponent<Animator>();
+        }
+
+        void Update()
+        {
+            if (m_GetHit)
+            {
+                m_Animator.SetTrigger("Hit");
+                m_GetHit = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the Google Play services Java bindings that src/Com names: empty types, as nothing
+// in the game calls them.
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public class Status { }
+    public class PendingResult<R> where R : Result { }
+    public class GoogleApiClient { }
+}
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public class PlayerStats { }
+    public class Stats_LoadPlayerStatsResultObject : Stats_LoadPlayerStatsResult
+    {
+        public Com.Google.Android.Gms.Common.Api.Status getStatus() { return null; }
+        public PlayerStats getPlayerStats() { return null; }
+    }
+}
