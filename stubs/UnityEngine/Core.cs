@@ -302,8 +302,7 @@ namespace UnityEngine
             clock += deltaTime;
             Time.deltaTime = deltaTime;
             Time.time = (float)clock;
-            foreach (MonoBehaviour mb in scripts.ToList())
-                if (!mb.started && Live(mb) && mb.isActiveAndEnabled) { mb.started = true; Message(mb, "Start"); }
+            StartScripts();
             foreach (MonoBehaviour mb in scripts.ToList())
                 if (mb.started && Live(mb) && mb.isActiveAndEnabled) Message(mb, "Update");
             foreach (MonoBehaviour mb in scripts.ToList())
@@ -320,13 +319,21 @@ namespace UnityEngine
                 destroys.Remove(d);
                 DestroyNow(d.Value);
             }
-            if (sceneToLoad != null)
+            while (sceneToLoad != null)
             {
                 string scene = sceneToLoad;
                 sceneToLoad = null;
                 foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.kept).ToList()) DestroyNow(go);
                 if (SceneBuilder != null) SceneBuilder(scene);
+                // The new scene's scripts start before the player can act, as in Unity.
+                StartScripts();
             }
+        }
+
+        static void StartScripts()
+        {
+            foreach (MonoBehaviour mb in scripts.ToList())
+                if (!mb.started && Live(mb) && mb.isActiveAndEnabled) { mb.started = true; Message(mb, "Start"); }
         }
 
         /// <summary>Host only: frames of 1/60 s for the given seconds.</summary>
@@ -392,6 +399,8 @@ namespace UnityEngine
 
         internal static void ChangeActive(GameObject go, bool active)
         {
+            // Children that a script switches meanwhile have had their own change already.
+            List<GameObject> children = go.transform.Cast<Transform>().Select(t => t.gameObject).Where(c => c.activeSelf).ToList();
             foreach (Component c in go.components.ToList())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
@@ -399,8 +408,8 @@ namespace UnityEngine
                 if (active) Wake(mb);
                 else { if (mb.awoken && mb.enabled) Message(mb, "OnDisable"); mb.StopAllCoroutines(); }
             }
-            foreach (Transform child in go.transform)
-                if (child.gameObject.activeSelf && child.gameObject.activeInHierarchy == active) ChangeActive(child.gameObject, active);
+            foreach (GameObject child in children)
+                if (child.activeSelf && child.activeInHierarchy == active) ChangeActive(child, active);
         }
 
         internal static void Step(Coroutine c)

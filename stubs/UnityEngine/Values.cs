@@ -43,7 +43,7 @@ namespace UnityEngine
             return m <= maxDistanceDelta || m < 1e-6f ? target : current + d / m * maxDistanceDelta;
         }
 
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x + 0f, y + 0f, z + 0f); }
     }
 
     public struct Quaternion
