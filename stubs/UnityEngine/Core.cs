@@ -347,7 +347,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToList()) DestroyNow(go);
             objects.Clear(); scripts.Clear(); destroys.Clear(); invokes.Clear();
-            clock = 0; frame = 0; sceneToLoad = null;
+            clock = 0; frame = 0; sceneToLoad = null; Exceptions = 0;
             Time.time = 0; Time.deltaTime = 0;
         }
 
