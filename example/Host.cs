@@ -119,7 +119,7 @@ public static class Host
         UnityEngine.Object.DontDestroyOnLoad(Root("AchievementUnlockHandler").AddComponent<AchievementUnlockHandler>());
         UnityEngine.Object.DontDestroyOnLoad(Root("Analytics").AddComponent<UnityAnalyticsHandler_CaltaVo>());
         Activate();
-        ExternalInterfaceHandler.Instance.ToString();
+        _ = ExternalInterfaceHandler.Instance;
     }
 
     static void Activate()

@@ -105,14 +105,20 @@ public class GameJobTests : GameTest
         Assert.Equal(string.Concat(game._LockNoList), string.Concat(Enumerable.Range(1, 4).Select(i => Text("Digit" + i))));
         Run("call NumberGame OnButtonClick Check");
         Assert.All(Enumerable.Range(1, 4), i => Assert.Equal("_greenSpr", Get<Image>("Mark" + i).sprite.name));
-        Assert.True(Shown("NumberGame/obj_Success"));
+        AssertSolved("NumberGame", "NumberDoor");
+    }
+
+    /// <summary>Success shows, and two seconds later the panel hides and the door swings open.</summary>
+    static void AssertSolved(string panel, string door)
+    {
+        Assert.True(Shown(panel + "/obj_Success"));
         Run("wait 1.9");
-        Assert.True(Shown("NumberGame"));
+        Assert.True(Shown(panel));
         Run("wait 0.2");
-        Assert.False(Shown("NumberGame"));
+        Assert.False(Shown(panel));
         Assert.Equal(e_GAME_STATE.InGame, StaticVariables.mGameState);
         Run("wait 1");
-        Assert.Equal(90f, Find("NumberDoor").transform.localEulerAngles.y, 2);
+        Assert.Equal(90f, Find(door).transform.localEulerAngles.y, 2);
     }
 
     [Fact]
@@ -140,12 +146,7 @@ public class GameJobTests : GameTest
         foreach (int pin in key)
             Run("call LockGame UpdateArray " + pin + " true");
         Assert.All(key, pin => Assert.Equal("_CorrectColor", Get<SpriteRenderer>("Pin" + pin).sprite.name));
-        Assert.True(Shown("LockGame/obj_Success"));
-        Run("wait 2.1");
-        Assert.False(Shown("LockGame"));
-        Assert.Equal(e_GAME_STATE.InGame, StaticVariables.mGameState);
-        Run("wait 1");
-        Assert.Equal(90f, Find("LockDoor").transform.localEulerAngles.y, 2);
+        AssertSolved("LockGame", "LockDoor");
     }
 
     [Fact]

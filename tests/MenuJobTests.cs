@@ -328,6 +328,7 @@ public class MenuJobTests : GameTest
     [Fact]
     public void Job18_StartUpPieces()
     {
+        Assert.Contains("Model ::", Capture(Host.Start));
         Assert.DoesNotContain("Model ::", Run("load GameScene", "load MenuScene", "wait 0.1"));
         foreach (string kept in new[] { "SoundsHandler", "AchievementsHandler", "RewardConditions", "BackButtonScript", "SystemProperties", "ExternalInterfaceHandler" })
             Assert.True(Shown(kept), kept);

@@ -3,16 +3,12 @@
 namespace Com.Google.Android.Gms.Common.Api
 {
     public class Status { }
-    public class PendingResult<R> where R : Result { }
+    public class PendingResult<R> { }
     public class GoogleApiClient { }
 }
 
 namespace Com.Google.Android.Gms.Games.Stats
 {
     public class PlayerStats { }
-    public class Stats_LoadPlayerStatsResultObject : Stats_LoadPlayerStatsResult
-    {
-        public Com.Google.Android.Gms.Common.Api.Status getStatus() { return null; }
-        public PlayerStats getPlayerStats() { return null; }
-    }
+    public class Stats_LoadPlayerStatsResultObject { }
 }
