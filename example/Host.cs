@@ -10,6 +10,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
@@ -194,7 +195,7 @@ public static class Host
             return star.transform;
         }).ToArray();
 
-        for (int i = 1; i <= 2; i++)
+        for (int i = 1; i <= 4; i++)
         {
             GameObject level = Root("Level" + i);
             level.AddComponent<LSLevelDetails>().levelNo = i;
@@ -388,11 +389,11 @@ public static class Host
                     go.GetComponent<Button>().onClick.Invoke();
                 break;
             case "trigger":
-                if ((go = Find(words, 1)) != null && (other = Find(words, 2)) != null)
+                if ((go = Find(words, 1)) != null && (other = Find(words, 2)) != null && Collides(other))
                     go.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
                 break;
             case "collide":
-                if ((go = Find(words, 1)) == null || (other = Find(words, 2)) == null)
+                if ((go = Find(words, 1)) == null || (other = Find(words, 2)) == null || !Collides(other))
                     break;
                 Vector3 a = go.transform.position, b = other.transform.position;
                 ContactPoint contact = new ContactPoint { point = (a + b) / 2f, normal = (a - b).normalized };
@@ -420,6 +421,13 @@ public static class Host
                 Console.WriteLine("No command " + words[0] + " (call, click, trigger, collide, wait, load, show, prefs)");
                 break;
         }
+    }
+
+    // As in the engine, an object without a collider, or with it switched off, touches nothing.
+    static bool Collides(GameObject other)
+    {
+        Collider collider = other.GetComponent<Collider>();
+        return collider != null && collider.enabled;
     }
 
     /// <summary>
@@ -460,6 +468,13 @@ public static class Host
     {
         if (type.IsEnum)
             return Enum.Parse(type, word);
+        if (type == typeof(Product))
+        {
+            // A product as id:price:currency.
+            string[] parts = word.Split(':');
+            return new Product { definition = new ProductDefinition { id = parts[0] },
+                metadata = new ProductMetadata { localizedPrice = decimal.Parse(parts[1], CultureInfo.InvariantCulture), isoCurrencyCode = parts[2] } };
+        }
         return System.Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
     }
 

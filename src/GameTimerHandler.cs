@@ -40,8 +40,7 @@ public class GameTimerHandler : MonoBehaviour
         if (fTimeLeft <= 0)
         {
             fTimeLeft = 0;
-            isTimerUpdate = false;
-            StaticVariables.mGameState = e_GAME_STATE.LevelFail;
+            LevelManager.instance.OnLevelFail();
         }
         ShowTime();
     }

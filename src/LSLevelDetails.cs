@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// A level's cell on the level selection page; the cell last pressed is _instance.
+/// A level's cell on the level selection page; the cell last pressed is _instance. Its "Unlocked"
+/// button shows only while its level is unlocked.
 /// </summary>
 public class LSLevelDetails : MonoBehaviour, IPointerDownHandler
 {
@@ -14,6 +15,7 @@ public class LSLevelDetails : MonoBehaviour, IPointerDownHandler
     void OnEnable()
     {
         _locked = levelNo > StaticVariables.iUnlockedLevels;
+        transform.Find("Unlocked").gameObject.SetActive(!_locked);
     }
 
     public void OnPointerDown(PointerEventData eventData)

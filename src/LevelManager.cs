@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs the level: it is in play from the scene's start, and complete once the last checkpoint is
-/// reached.
+/// Runs the level: it is in play from the scene's start, complete once the last checkpoint is
+/// reached, and failed when the time runs out or the player dies.
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
@@ -20,6 +20,23 @@ public class LevelManager : MonoBehaviour
     void Start()
     {
         StaticVariables.mGameState = e_GAME_STATE.InGame;
+        StaticVariables.b_isDoorOpenAnimationActivated = false;
+        if (SoundsHandler.Instance)
+        {
+            SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.GamePlay);
+        }
+        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.GamePlay);
+    }
+
+    public void OnLevelFail()
+    {
+        StaticVariables.mGameState = e_GAME_STATE.LevelFail;
+        GameTimerHandler.Instance.SetTimerUpdateValues(false);
+        if (SoundsHandler.Instance)
+        {
+            SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.LevelFail);
+        }
+        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelFailed);
     }
 
     public void OnReachingChekcPoint()
@@ -41,6 +58,7 @@ public class LevelManager : MonoBehaviour
         {
             SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.LevelComplete);
         }
+        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelComplete);
 
         // The next level opens, up to the last one; a replayed level opens nothing new.
         if (StaticVariables.iSelectedLevel + 1 > StaticVariables.iUnlockedLevels)

@@ -20,6 +20,23 @@ public class MenuPageHandler : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// The menu comes in, its music and ads start, and the sign-in button hides if already signed in.
+    /// </summary>
+    void Start()
+    {
+        StartCoroutine(GetComponent<MenuPageAnimation>().EntryAnimation(e_GAME_STATE.Menu));
+        if (SoundsHandler.Instance)
+        {
+            SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.Menu);
+        }
+        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.Menu);
+        if (GooglePlayGamesHandler.Instance && GooglePlayGamesHandler.Instance.isSignIn)
+        {
+            ExternalInterfaceHandler.Instance.OnSignedInResponse();
+        }
+    }
+
     public void OnButtonClick(string _btnName)
     {
         if (SoundsHandler.Instance)

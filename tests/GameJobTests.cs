@@ -39,6 +39,7 @@ public class GameJobTests : GameTest
     {
         Run("load GameScene");
         Assert.Equal(e_GAME_STATE.InGame, StaticVariables.mGameState);
+        Assert.Equal("GamePlayTrack", Get<AudioSource>("SoundsHandler/_BGSoundsource").clip.name);
         Assert.Equal(Find("StartPoint").transform.position, Find("Player").transform.position);
         Assert.Equal("02:00", Text("txt_Timer"));
         Run("wait 1.5");
@@ -67,15 +68,17 @@ public class GameJobTests : GameTest
     {
         Run("load GameScene", "wait 119.9");
         Assert.Equal(e_GAME_STATE.InGame, StaticVariables.mGameState);
-        Run("wait 0.2");
+        Assert.Contains("level failed interstitial", Run("wait 0.2"));
         Assert.Equal(e_GAME_STATE.LevelFail, StaticVariables.mGameState);
         Assert.Equal("00:00", Text("txt_Timer"));
+        Assert.Equal("_LFSound", Get<AudioSource>("SoundsHandler/_EffectsSoundssource").lastOneShot.name);
     }
 
     [Fact]
     public void Job21_Doors()
     {
-        Run("load GameScene", "trigger Player Door");
+        // A puzzle door left open in the last level holds back no door of this one.
+        Run("load GameScene", "trigger Player NumberDoor", "load GameScene", "trigger Player Door");
         Assert.Equal(true, Parameter("Player", "DoorOpen"));
         Assert.False(Get<Collider>("Door").enabled);
         Run("wait 0.9");
@@ -83,6 +86,8 @@ public class GameJobTests : GameTest
         Run("wait 0.7");
         Assert.Equal(90f, Find("Door").transform.localEulerAngles.y, 2);
         Assert.False(StaticVariables.b_isDoorOpenAnimationActivated);
+        Run("trigger Player Door", "wait 2");
+        Assert.Equal(90f, Find("Door").transform.localEulerAngles.y, 2);
 
         Transform policeDoor = Find("PoliceDoor").transform;
         Run("call PoliceDoor OpenDoor", "wait 0.45");
@@ -168,7 +173,7 @@ public class GameJobTests : GameTest
         Assert.Equal(true, Parameter("Player", "Hit"));
         Assert.False(Shown("Bullet(Clone)"));
 
-        Run("call Player MakePlayerToDie");
+        Assert.Contains("level failed interstitial", Run("call Player MakePlayerToDie"));
         Assert.Equal(0, Get<ThirdPersonCharacter>("Player").mi_CurrentHealth);
         Assert.Equal(0f, Get<Image>("img_HealthBar").fillAmount);
         Assert.Equal(true, Parameter("Player", "Death"));

@@ -21,7 +21,6 @@ public abstract class GameTest : IDisposable
         StaticVariables.iXPOnHit = 0;
         StaticVariables.sSceneToBeLoaded = "MenuScene";
         StaticVariables.b_isShieldActivated = false;
-        StaticVariables.b_isDoorOpenAnimationActivated = false;
         PluginManager.PaysForTest = false;
         Social.achievements.Clear();
         Social.scores.Clear();
@@ -71,6 +70,7 @@ public abstract class GameTest : IDisposable
 
     protected static void OpenUpgrades(string tab = "Weapons")
     {
-        Run("call Upgrades EntryAnimation WeaponSelection", "wait 1", "call Upgrades OnButtonClick " + tab);
+        // The page opens once the menu has come in.
+        Run("wait 2", "call Upgrades EntryAnimation WeaponSelection", "wait 1", "call Upgrades OnButtonClick " + tab);
     }
 }

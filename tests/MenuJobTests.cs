@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>One test for each job of the menu scene (1 to 18).</summary>
@@ -135,6 +134,8 @@ public class MenuJobTests : GameTest
         Run("call BtnAct_AdsRelated Call_Authenticate");
         Assert.True(GooglePlayGamesHandler.Instance.isSignIn);
         Assert.False(Shown("Menu/obj_SignIn"));
+        Run("load GameScene", "load MenuScene");
+        Assert.False(Shown("Menu/obj_SignIn"));
         string output = Run("call ExternalInterfaceHandler OnPGSRelatedCalls SubmitScore 1200", "call BtnAct_AdsRelated Call_LbShow", "call BtnAct_AdsRelated Call_AchShow");
         Assert.Equal(1200, Social.scores[GPGSIds.leaderboard_best_score]);
         Assert.Contains("leaderboard LEADERBOARD_BEST_SCORE_ID 1200", output);
@@ -160,8 +161,9 @@ public class MenuJobTests : GameTest
         Assert.False(Social.achievements.ContainsKey(GPGSIds.achievement_gangsta));
         Run("call AchievementsHandler OnPoliceDead", "call AchievementsHandler onHealth", "call AchievementsHandler onShield",
             "call AchievementsHandler onPlayerHealthMAx", "call AchievementsHandler onPlayerPunchMAx");
-        StaticVariables.iUnlockedLevels = 4;
-        Run("call AchievementsHandler LevelsBased");
+        for (int level = 1; level <= 3; level++)
+            Run("click Level" + level + "/Unlocked", "load GameScene", "trigger Player CheckPoint1", "trigger Player CheckPoint2", "load MenuScene");
+        Assert.Equal(4, StaticVariables.iUnlockedLevels);
         foreach (string id in new[] { GPGSIds.achievement_gangsta, GPGSIds.achievement_aspirin, GPGSIds.achievement_holy_protector,
             GPGSIds.achievement_be_fit, GPGSIds.achievement_punch_harder, GPGSIds.achievement_escape_starts })
             Assert.Equal(100, Social.achievements[id]);
@@ -185,12 +187,19 @@ public class MenuJobTests : GameTest
     [Fact]
     public void Job10_AdsAtGameMoments()
     {
+        Assert.Contains("Ads State::Menu", Capture(Host.Start));
+        Assert.Equal("MenuTrack", Get<AudioSource>("SoundsHandler/_BGSoundsource").clip.name);
         string output = Run("call ExternalInterfaceHandler OnAdsRelatedCalls GamePlay");
         Assert.Contains("interstitial requested", output);
         Assert.Contains("rewarded video requested", output);
         Assert.Contains("level completed interstitial", Run("call ExternalInterfaceHandler OnAdsRelatedCalls LevelComplete"));
         Assert.Contains("level failed interstitial", Run("call ExternalInterfaceHandler OnAdsRelatedCalls LevelFailed"));
         Assert.DoesNotContain("PluginManager", Run("call ExternalInterfaceHandler OnAdsRelatedCalls Menu"));
+
+        output = Run("load GameScene");
+        Assert.Contains("interstitial requested", output);
+        Assert.Contains("rewarded video requested", output);
+        Assert.Contains("level completed interstitial", Run("trigger Player CheckPoint1", "trigger Player CheckPoint2"));
     }
 
     [Fact]
@@ -234,7 +243,7 @@ public class MenuJobTests : GameTest
     [Fact]
     public void Job13_MenuPauseAndPopupAnimations()
     {
-        Run("call Menu EntryAnimation Menu", "wait 0.3");
+        Run("wait 0.3");
         Assert.False(Shown("Menu/btn_Play"));
         Assert.InRange(Get<CanvasGroup>("Menu/obj_CenterFade").alpha, 0.5f, 0.8f);
         Assert.Equal(e_GAME_STATE.none, StaticVariables.mGameState);
@@ -267,6 +276,7 @@ public class MenuJobTests : GameTest
         Run("wait 0.5");
         Assert.Equal(1f, Find("Level1/Unlocked").transform.localScale.x, 3);
 
+        Assert.False(Shown("Level2/Unlocked"));
         Run("click Level2");
         Assert.True(Shown("Store"));
         Find("Store").SetActive(false);
@@ -318,11 +328,7 @@ public class MenuJobTests : GameTest
     {
         Assert.Contains("Analytics event: Menu", Run("call Analytics TrackEvent Menu"));
         Assert.Contains("Analytics event: Level Level=3", Run("call Analytics TrackEvent Level 3"));
-        Product product = new Product();
-        product.definition.id = "coins_1";
-        product.metadata.localizedPrice = 0.99m;
-        product.metadata.isoCurrencyCode = "EUR";
-        Assert.Contains("Analytics transaction: coins_1 0.99 EUR", Capture(() => UnityAnalyticsHandler_CaltaVo.Instance.TrackPurchase(product)));
+        Assert.Contains("Analytics transaction: coins_1 0.99 EUR", Run("call Analytics TrackPurchase coins_1:0.99:EUR"));
     }
 
     [Fact]

@@ -216,6 +216,17 @@ public class RuleTests : GameTest
         Run("collide Player HeadPolice(Clone)");
         Assert.Equal(70, player.mi_CurrentHealth);
         Assert.Equal(0.7f, Get<Image>("img_HealthBar").fillAmount, 3);
+
+        // A hit that leaves no health kills the player, once.
+        player.mi_CurrentHealth = 15;
+        AICharacterControl head = Get<AICharacterControl>("HeadPolice(Clone)");
+        head.mb_OnetimeAttackVariable = true;
+        Run("collide Player HeadPolice(Clone)");
+        Assert.Equal(0f, Get<Image>("img_HealthBar").fillAmount);
+        Assert.Equal(true, Parameter("Player", "Death"));
+        Assert.Equal(e_GAME_STATE.LevelFail, StaticVariables.mGameState);
+        head.mb_OnetimeAttackVariable = true;
+        Assert.DoesNotContain("level failed", Run("collide Player HeadPolice(Clone)"));
     }
 
     [Fact]

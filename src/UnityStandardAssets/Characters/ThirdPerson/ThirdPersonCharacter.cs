@@ -48,7 +48,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             {
                 SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.Death);
             }
-            StaticVariables.mGameState = e_GAME_STATE.LevelFail;
+            LevelManager.instance.OnLevelFail();
         }
     }
 }
