@@ -166,7 +166,7 @@ public class AI_PatrollingScript : MonoBehaviour
         if (MbAlert)
         {
             Quaternion rotation = Quaternion.LookRotation(T_aiTarget.position - transform.gameObject.transform.position);
-            rotation.x = 0;
+            rotation = Quaternion.Euler(0, rotation.eulerAngles.y, 0);
             // Slerp clamps its factor to 1, so at 25 fps or lower the guard snaps to face the
             // target. At 60 fps it turns about 0.42 of the way each frame.
             transform.rotation = Quaternion.Slerp(transform.gameObject.transform.rotation, rotation, 25 * Time.deltaTime);

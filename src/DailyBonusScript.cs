@@ -18,16 +18,16 @@ public class DailyBonusScript : MonoBehaviour
         if (!PlayerPrefs.HasKey(_dailyBonusStrin))
         {
             isDailyBonusAvaliable = true;
-            PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString());
+            PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(_dailyBonusDaysCount, 1);
             PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
         }
         else
         {
             System.DateTime presentDateTime = System.DateTime.Today;
-            // Written by ToString and read back by Parse, both using the current culture, so the
-            // two must use the same culture.
-            System.DateTime dailyStringTime = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin));
+            // Written by ToString and read back by Parse, both in the invariant culture, so a change
+            // of the device's language or region between sessions reads the same date.
+            System.DateTime dailyStringTime = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin), System.Globalization.CultureInfo.InvariantCulture);
             System.TimeSpan differenceBetween = presentDateTime - dailyStringTime;
 
             int days = PlayerPrefs.GetInt(_dailyBonusDaysCount);
@@ -59,7 +59,7 @@ public class DailyBonusScript : MonoBehaviour
             }
 
 
-            PlayerPrefs.SetString(_dailyBonusStrin, presentDateTime.ToString());
+            PlayerPrefs.SetString(_dailyBonusStrin, presentDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(_dailyBonusDaysCount, days);
 
         }

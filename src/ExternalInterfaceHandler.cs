@@ -329,16 +329,13 @@ public class ExternalInterfaceHandler : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The discount check reads myScript without a null guard, unlike the MenuAd call above it.
-    /// </summary>
     public void Menu_Ad_INT()
     {
         if (MyAdsManager.myScript)
         {
             MyAdsManager.myScript.MenuAd(AdLevelNo);
         }
-        if (MyAdsManager.myScript.Check_DiscountPopUp())
+        if (MyAdsManager.myScript && MyAdsManager.myScript.Check_DiscountPopUp())
         {
             if (MenuPageHandler.Instance)
             {
@@ -349,12 +346,12 @@ public class ExternalInterfaceHandler : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Level-complete calls myScript with no null check.
-    /// </summary>
     private void LC_AD()
     {
-        MyAdsManager.myScript.LevelCompAd(AdLevelNo);
+        if (MyAdsManager.myScript)
+        {
+            MyAdsManager.myScript.LevelCompAd(AdLevelNo);
+        }
     }
 
     private void LF_AD()

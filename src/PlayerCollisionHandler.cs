@@ -53,7 +53,7 @@ public class PlayerCollisionHandler : MonoBehaviour {
 
             var blood_Direction = Quaternion.FromToRotation(Vector3.up, _col.contacts[0].normal);
 
-            GameObject tmpObj = (GameObject)Instantiate(obj_Blood, _col.contacts[0].point, Quaternion.identity);
+            GameObject tmpObj = (GameObject)Instantiate(obj_Blood, _col.contacts[0].point, blood_Direction);
 
             // Cast to float before dividing, or integer division gives 0 below full health.
             // Example: 70 / 100 gives 0.7 for the health bar.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -208,7 +209,25 @@ public class MenuJobTests : GameTest
         Assert.True(DailyBonusScript.isDailyBonusAvaliable);
         Assert.Equal(1, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount));
         Assert.Equal(0, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed));
-        Assert.Equal(System.DateTime.Today.ToString(), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
+        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
+
+        // The device's language changes between two sessions of the same day, after a claim.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Run("load MenuScene");
+            PlayerPrefs.SetInt(DailyBonusScript._dailyBonusClaimed, 1);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Run("load MenuScene");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.False(DailyBonusScript.isDailyBonusAvaliable);
+        Assert.Equal(1, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount));
+        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
     }
 
     [Fact]
