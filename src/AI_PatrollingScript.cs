@@ -146,16 +146,13 @@ public class AI_PatrollingScript : MonoBehaviour
     {
         if (StaticVariables.mGameState == e_GAME_STATE.InGame)
         {
-            float val = 0f;
             bulletShot = Instantiate(_bulletShot, BulletPosition.transform.position, Quaternion.identity);
             bulletShot.GetComponent<ParticleSystem>().Play();
             Destroy(bulletShot, 0.2f);
 
             NewBullet = Instantiate(_goBulletPrefab, BulletPosition.transform.position, Quaternion.identity);
-            // val shifts the aim point on every axis; at 0 the bullet aims exactly at T_aiTarget.
-            Vector3 target = new Vector3(T_aiTarget.position.x + val, T_aiTarget.position.y + val, T_aiTarget.position.z + val);
             // Normalizing makes the impulse always 0.05, whatever the distance.
-            NewBullet.GetComponent<Rigidbody>().AddForce((target - BulletPosition.transform.position).normalized * 0.05f, ForceMode.Impulse);
+            NewBullet.GetComponent<Rigidbody>().AddForce((T_aiTarget.position - BulletPosition.transform.position).normalized * 0.05f, ForceMode.Impulse);
             Destroy(NewBullet, 2.0f);
         }
     }
@@ -165,11 +162,11 @@ public class AI_PatrollingScript : MonoBehaviour
 
         if (MbAlert)
         {
-            Quaternion rotation = Quaternion.LookRotation(T_aiTarget.position - transform.gameObject.transform.position);
+            Quaternion rotation = Quaternion.LookRotation(T_aiTarget.position - transform.position);
             rotation = Quaternion.Euler(0, rotation.eulerAngles.y, 0);
             // Slerp clamps its factor to 1, so at 25 fps or lower the guard snaps to face the
             // target. At 60 fps it turns about 0.42 of the way each frame.
-            transform.rotation = Quaternion.Slerp(transform.gameObject.transform.rotation, rotation, 25 * Time.deltaTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 25 * Time.deltaTime);
         }
     }
     IEnumerator BulletHitAnimation()

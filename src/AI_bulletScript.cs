@@ -15,7 +15,7 @@ public class AI_bulletScript : MonoBehaviour {
 		GetComponent<BoxCollider>().enabled = false;
 		if (col.gameObject.tag == "Player") {
 			col.gameObject.GetComponentInParent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl> ().m_GetHit = true;
-			hitEffect =  (GameObject) Instantiate (bloodEffect, transform.position, Quaternion.identity);
+			hitEffect = Instantiate (bloodEffect, transform.position, Quaternion.identity);
 			if (hitEffect) {
 				Destroy (hitEffect,0.1f);
 			}

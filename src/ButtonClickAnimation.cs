@@ -18,10 +18,10 @@ public class ButtonClickAnimation : MonoBehaviour, IPointerUpHandler , IPointerD
         // stacking.
         if (GetComponent<iTween>())
         {
-            iTween[] tweens1 = GetComponents<iTween>();
-            for (int i = tweens1.Length - 1; i >= 0; i--)
+            iTween[] tweens = GetComponents<iTween>();
+            for (int i = tweens.Length - 1; i >= 0; i--)
             {
-                Destroy(tweens1[i]);
+                Destroy(tweens[i]);
             }
         }
 

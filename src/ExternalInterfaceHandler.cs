@@ -21,11 +21,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
                 _gameObject.name = "ExternalInterfaceHandler";
 
                 DontDestroyOnLoad(_gameObject);
-                _gameObject.AddComponent<ExternalInterfaceHandler>();
-
-                // Reads the component back from the object so the cached field and the attached
-                // component are the same one.
-                mInstance = _gameObject.GetComponent<ExternalInterfaceHandler>();
+                mInstance = _gameObject.AddComponent<ExternalInterfaceHandler>();
             }
 
             return mInstance;

@@ -11,7 +11,7 @@ public class FacebookHandler : MonoBehaviour
             // when none exists.
             if (null == _instance)
             {
-                _instance = FindObjectOfType(typeof(FacebookHandler)) as FacebookHandler;
+                _instance = FindObjectOfType<FacebookHandler>();
             }
             return _instance;
         }

@@ -19,7 +19,7 @@ public class LevelData : MonoBehaviour {
     public PoliceData[] listOfPolice;
 
     int PoliceCreatePoint = 0;
-    List<GameObject> _tempPoliceList = new System.Collections.Generic.List<GameObject>();
+    List<GameObject> _tempPoliceList = new List<GameObject>();
 
     void OnEnable()
     {
@@ -36,8 +36,8 @@ public class LevelData : MonoBehaviour {
         GameTimerHandler.Instance.SetTimerUpdateValues(true);
 
         // Set the Player Position and Rotation based on the Values provided in the TrnasformPoint
-        GameObject.Find("Player").transform.position = trans_CharacterPoint.transform.position;
-        GameObject.Find("Player").transform.rotation = trans_CharacterPoint.transform.rotation;
+        GameObject.Find("Player").transform.position = trans_CharacterPoint.position;
+        GameObject.Find("Player").transform.rotation = trans_CharacterPoint.rotation;
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class LevelData : MonoBehaviour {
                 tmpResource = LevelManager.instance.obj_NormalPolice;
             }
 
-            GameObject obj = Instantiate(tmpResource, tmpData.obj_CreatePos.transform.position, tmpData.obj_CreatePos.transform.rotation) as GameObject;
+            GameObject obj = Instantiate(tmpResource, tmpData.obj_CreatePos.transform.position, tmpData.obj_CreatePos.transform.rotation);
             
             if (tmpData.isPatrollingPolice)
             {
@@ -132,7 +132,7 @@ public class LevelData : MonoBehaviour {
                 // Non-patrolling guards take their path, level and weapon flag from PoliceData.
                 // The path may be empty.
                 tmpScr.i_AILevel = tmpData.iLevel;
-                obj.gameObject.GetComponent<ThirdPersonCharacter>().mWeapon = tmpData.isWeaponEnabled;
+                obj.GetComponent<ThirdPersonCharacter>().mWeapon = tmpData.isWeaponEnabled;
                 
             }
             

@@ -53,7 +53,7 @@ public class NumberGameController : MonoBehaviour
 	/// </summary>
 	void generateLockValue ()
 	{
-		List<int> tmpList = new List<int> () { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+		List<int> tmpList = new List<int> (_OriginalNoList);
 		_LockNoList.Clear ();
 		int iRandVal = 0;
 		for (int i = 0; i < 4; i++) {
@@ -96,8 +96,7 @@ public class NumberGameController : MonoBehaviour
 
 	void IncreaseNo (int id)
 	{
-		int val = 0;
-		val = _OutputList [id - 1];
+		int val = _OutputList [id - 1];
 		val++;
 		// Digits wrap around: 9 + 1 shows 0, and 0 - 1 shows 9.
 		if (val > 9) {
@@ -109,8 +108,7 @@ public class NumberGameController : MonoBehaviour
 
 	void DecreaseNo (int id)
 	{
-		int val = 0;
-		val = _OutputList [id - 1];
+		int val = _OutputList [id - 1];
 		val--;
 		if (val < 0) {
 			val = 9;

@@ -53,11 +53,11 @@ public class PlayerCollisionHandler : MonoBehaviour {
 
             var blood_Direction = Quaternion.FromToRotation(Vector3.up, _col.contacts[0].normal);
 
-            GameObject tmpObj = (GameObject)Instantiate(obj_Blood, _col.contacts[0].point, blood_Direction);
+            Instantiate(obj_Blood, _col.contacts[0].point, blood_Direction);
 
             // Cast to float before dividing, or integer division gives 0 below full health.
             // Example: 70 / 100 gives 0.7 for the health bar.
-            float tmpHlthVal = (float)scr_TPSUserControl.m_Character.mi_CurrentHealth / (float)scr_TPSUserControl.m_Character.mi_InitialHealth;
+            float tmpHlthVal = (float)scr_TPSUserControl.m_Character.mi_CurrentHealth / scr_TPSUserControl.m_Character.mi_InitialHealth;
 
             UIManager.Instance.UpdatePlayerHealth(tmpHlthVal);
         }
@@ -119,7 +119,7 @@ public class PlayerCollisionHandler : MonoBehaviour {
 
         scr_TPSUserControl.m_Character.PlayDeathAnimation();
 
-        float tmpHlthVal = (float)scr_TPSUserControl.m_Character.mi_CurrentHealth / (float)scr_TPSUserControl.m_Character.mi_InitialHealth;
+        float tmpHlthVal = (float)scr_TPSUserControl.m_Character.mi_CurrentHealth / scr_TPSUserControl.m_Character.mi_InitialHealth;
 
         UIManager.Instance.UpdatePlayerHealth(tmpHlthVal);
     }

@@ -35,13 +35,10 @@ public class StoryBoard : MonoBehaviour
 			_StoryBoard [pageID - 2].SetActive (false);
 		}
 		_StoryBoard [pageID - 1].SetActive (true);
-		_canvasGroups = null;
 		_canvasGroups = _StoryBoard [pageID - 1].GetComponentsInChildren<CanvasGroup> ();
 		SetCanvasAlphaValues (0);
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0f, "to", 1f, "time", 0.75f, "easetype", iTween.EaseType.easeOutQuad, "onupdate", "SetCanvasAlphaValues", "onupdatetarget", gameObject));
-		_txtFile = null;
 		_txtFile = _StoryBoard [pageID - 1].GetComponentsInChildren<Text> ();
-		_strFiles = null;
 		// The text authored in the scene is saved and then cleared, so it can be typed back one
 		// character at a time.
 		_strFiles = new string[_txtFile.Length];
@@ -67,7 +64,6 @@ public class StoryBoard : MonoBehaviour
 	{
 		isTypingText = true;
 		int typingStringOrder = 0;  // To keep track of which string is being written
-		int stringLength = 0;
 		string _strToDisplay = string.Empty;
 		while (typingStringOrder < _strFiles.Length) {
 			//write the string

@@ -16,15 +16,15 @@ public class UnityAnalyticsHandler_CaltaVo : MonoBehaviour
 
     public void TrackEvent(String page)
     {
-        Analytics.CustomEvent(page.ToString());
+        Analytics.CustomEvent(page);
     }
 
     public void TrackEvent(String page, int levelNo)
     {
         Dictionary<string, object> eventData = new Dictionary<string, object>();
         // The parameter key is the event name itself and the value is the level, e.g. ("page", 3).
-        eventData.Add(page.ToString(), ((int)levelNo));
-        Analytics.CustomEvent(page.ToString(), eventData);
+        eventData.Add(page, levelNo);
+        Analytics.CustomEvent(page, eventData);
     }
 
     public void TrackPurchase(Product product)

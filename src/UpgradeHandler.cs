@@ -493,14 +493,12 @@ public class UpgradeHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Produces a 7-character flag string, e.g. "1010000" when only weapons 0 and 2 have hits left;
-    /// the previous string is read but not used.
+    /// Produces a 7-character flag string, e.g. "1010000" when only weapons 0 and 2 have hits left.
     /// </summary>
     private void setWeaponBulletCountBasedLockValues()
     {
-        string mBoughtValue = StaticVariables.strUnlockedWeapon;
         string new_WeaponValue = string.Empty;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < StaticVariables.WeaponHitLifeArray.Length; i++)
         {
             if(PlayerPrefs.GetInt(StaticVariables.str_BulletWeapon +i) > 0)
             {
