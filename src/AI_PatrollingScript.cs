@@ -59,7 +59,7 @@ public class AI_PatrollingScript : MonoBehaviour
     {
         if (!mbAlive)
             return;
-        AnimatorContoler();
+        AnimatorController();
         SmoothRotation();
     }
 
@@ -203,7 +203,7 @@ public class AI_PatrollingScript : MonoBehaviour
         mfVal = val;
     }
 
-    void AnimatorContoler()
+    void AnimatorController()
     {
         if (Myanimator)
         {

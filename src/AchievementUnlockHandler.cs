@@ -4,11 +4,6 @@ public class AchievementUnlockHandler : MonoBehaviour
 {
     public static AchievementUnlockHandler myScript;
 
-	public AchievementUnlockHandler()
-	{
-
-	}
-
 	void Awake()
     {
         // The last instance to run Awake owns myScript.

@@ -4,13 +4,8 @@ public class AchievementsHandler : MonoBehaviour
 {
     public static AchievementsHandler Instance;
     string policeDead = "PoliceDead";
-    string hp = "HealthPack";
-    string sp = "shieldPAck";
-
-    public AchievementsHandler()
-	{
-
-	}
+    string healthPack = "HealthPack";
+    string shieldPack = "shieldPAck";
 
 	void Awake()
     {
@@ -52,8 +47,8 @@ public class AchievementsHandler : MonoBehaviour
 
     public void onHealth()
     {
-        int val = PlayerPrefs.GetInt(hp) + 1;
-        PlayerPrefs.SetInt(hp, val);
+        int val = PlayerPrefs.GetInt(healthPack) + 1;
+        PlayerPrefs.SetInt(healthPack, val);
         // A stored count of zero or more passes this check on every call, so achievement 3 is
         // resubmitted each time.
         if (val >= 1)
@@ -69,8 +64,8 @@ public class AchievementsHandler : MonoBehaviour
 
     public void onShield()
     {
-        int val = PlayerPrefs.GetInt(sp) + 1;
-        PlayerPrefs.SetInt(sp, val);
+        int val = PlayerPrefs.GetInt(shieldPack) + 1;
+        PlayerPrefs.SetInt(shieldPack, val);
         if (val >= 1)
         {
             UnlockAchievement(4);

@@ -6,11 +6,6 @@ public class BtnAct_AdsRelated : MonoBehaviour
 
     public static BtnAct_AdsRelated myScript;
 
-	public BtnAct_AdsRelated()
-	{
-
-	}
-
 	void Awake() {
         myScript = this;
     }

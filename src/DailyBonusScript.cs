@@ -3,11 +3,11 @@ using UnityEngine;
 public class DailyBonusScript : MonoBehaviour
 {
 
-    public static string _dailyBonusStrin = "CheckDailyBonus";
+    public static string _dailyBonusDate = "CheckDailyBonus";
     public static string _dailyBonusDaysCount = "CheckDailyBonusDays";
     public static string _dailyBonusClaimed = "IsDailyBonusClaimed";
 
-    public static bool isDailyBonusAvaliable;
+    public static bool isDailyBonusAvailable;
 
     /// <summary>
     /// Runs on every Awake and always rewrites the stored date to today.
@@ -15,10 +15,10 @@ public class DailyBonusScript : MonoBehaviour
     void Awake()
     {
         // First run: bonus available, streak of 1, not yet claimed.
-        if (!PlayerPrefs.HasKey(_dailyBonusStrin))
+        if (!PlayerPrefs.HasKey(_dailyBonusDate))
         {
-            isDailyBonusAvaliable = true;
-            PlayerPrefs.SetString(_dailyBonusStrin, System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            isDailyBonusAvailable = true;
+            PlayerPrefs.SetString(_dailyBonusDate, System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(_dailyBonusDaysCount, 1);
             PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
         }
@@ -27,7 +27,7 @@ public class DailyBonusScript : MonoBehaviour
             System.DateTime presentDateTime = System.DateTime.Today;
             // Written by ToString and read back by Parse, both in the invariant culture, so a change
             // of the device's language or region between sessions reads the same date.
-            System.DateTime dailyStringTime = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusStrin), System.Globalization.CultureInfo.InvariantCulture);
+            System.DateTime dailyStringTime = System.DateTime.Parse(PlayerPrefs.GetString(_dailyBonusDate), System.Globalization.CultureInfo.InvariantCulture);
             System.TimeSpan differenceBetween = presentDateTime - dailyStringTime;
 
             int days = PlayerPrefs.GetInt(_dailyBonusDaysCount);
@@ -37,29 +37,29 @@ public class DailyBonusScript : MonoBehaviour
             if (differenceBetween.TotalDays == 1 && PlayerPrefs.GetInt(_dailyBonusClaimed) == 1)
             {
                 days++;
-                isDailyBonusAvaliable = true;
+                isDailyBonusAvailable = true;
                 PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
             }
             else if (differenceBetween.TotalDays <= 0)
             {
                 if (PlayerPrefs.GetInt(_dailyBonusClaimed) == 0)
                 {
-                    isDailyBonusAvaliable = true;
+                    isDailyBonusAvailable = true;
                 }
                 else
                 {
-                    isDailyBonusAvaliable = false;
+                    isDailyBonusAvailable = false;
                 }
             }
             else
             {
                 PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
                 days = 1;
-                isDailyBonusAvaliable = true;
+                isDailyBonusAvailable = true;
             }
 
 
-            PlayerPrefs.SetString(_dailyBonusStrin, presentDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            PlayerPrefs.SetString(_dailyBonusDate, presentDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt(_dailyBonusDaysCount, days);
 
         }

@@ -282,7 +282,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
     {
         if (MenuPageHandler.Instance)
         {
-            MenuPageHandler.Instance.OnsignedOut();
+            MenuPageHandler.Instance.OnSignedOut();
         }
     }
 
@@ -337,7 +337,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
             {
                 // The popup text is shown half a second after the menu ad runs.
                 if (MenuPageHandler.Instance.isShowDiscount)
-                    StartCoroutine(MenuPageHandler.Instance.ShowDiscountPopUP(MyAdsManager.myScript.TextMsg_Discount, 0.5f));
+                    StartCoroutine(MenuPageHandler.Instance.ShowDiscountPopUp(MyAdsManager.myScript.TextMsg_Discount, 0.5f));
             }
         }
     }

@@ -39,7 +39,7 @@ public class LevelManager : MonoBehaviour
         ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelFailed);
     }
 
-    public void OnReachingChekcPoint()
+    public void OnReachingCheckPoint()
     {
         if (scr_LevelData == null)
         {

@@ -13,7 +13,7 @@ public class LockGameController : MonoBehaviour
 	
 	public bool 				isMoveUp = false;
 	private float 				multiplierVal = -1;
-	private float 				moveUpMultiplayer = 1;
+	private float 				moveUpMultiplier = 1;
 	
 	public SpriteRenderer[] 	lockIndicator;
 	public Sprite				_CorrectColor;
@@ -21,7 +21,7 @@ public class LockGameController : MonoBehaviour
 	public Sprite				_NormalColor;
 	
 	List<int>					_lockKey = new List<int>();
-	List<int>					_OutputKeyKey = new List<int>();
+	List<int>					_OutputKey = new List<int>();
    
 	void OnEnable()
 	{
@@ -47,7 +47,7 @@ public class LockGameController : MonoBehaviour
 	{
 		List<int> _tempKey = new List<int>(){1,2,3,4,5};
 		_lockKey.Clear();
-		_OutputKeyKey.Clear();
+		_OutputKey.Clear();
 		int _rNumber = 0;
 		// Random.Range with ints excludes the max, so the key has 2 to 4 distinct pins taken from
 		// 1..5.
@@ -81,19 +81,19 @@ public class LockGameController : MonoBehaviour
 	   }
 	   else
 	   {
-		   obj_Lock.transform.Translate(new Vector3(0,Time.deltaTime * moveUpMultiplayer * 2,0),Space.Self);
+		   obj_Lock.transform.Translate(new Vector3(0,Time.deltaTime * moveUpMultiplier * 2,0),Space.Self);
 		   if(obj_Lock.transform.localPosition.y < -130)
 		   {
 			   // Falling below -130 ends the lift and leaves the up speed at 0.75 for the next
 			   // press.
-			   moveUpMultiplayer = 0.75f;
+			   moveUpMultiplier = 0.75f;
 			   isMoveUp = false;
 			   obj_Lock.transform.localPosition = new Vector3(obj_Lock.transform.localPosition.x,-130,obj_Lock.transform.localPosition.z);
 			   obj_Lock.transform.localEulerAngles = Vector3.zero;
 		   }
 		   else if(obj_Lock.transform.localPosition.y >= -85)
 		   {
-			   moveUpMultiplayer = -0.75f;
+			   moveUpMultiplier = -0.75f;
 		   }
 	   }
 	}
@@ -115,19 +115,19 @@ public class LockGameController : MonoBehaviour
 	
 	public void DisableUpMovement()
 	{
-		moveUpMultiplayer = -0.75f;
+		moveUpMultiplier = -0.75f;
 	}
 	
 	public void UpdateArray(int val, bool isAdd = false)
 	{
 		// A pin already in the list is not added twice, so the count compares distinct pins only.
-		if(isAdd && !_OutputKeyKey.Contains(val))
+		if(isAdd && !_OutputKey.Contains(val))
 		{		
-			_OutputKeyKey.Add(val);
+			_OutputKey.Add(val);
 		}
 		else if(!isAdd)
 		{
-			_OutputKeyKey.Remove(val);
+			_OutputKey.Remove(val);
 		}
 		CheckForLockSuccess();
 	}
@@ -138,11 +138,11 @@ public class LockGameController : MonoBehaviour
 		int rCount = 0;
 		// A wrong pin makes the counts match without every pin matching, and it keeps the lock
 		// from opening until removed.
-		if(_OutputKeyKey.Count == _lockKey.Count)
+		if(_OutputKey.Count == _lockKey.Count)
 		{
-			for(int i=0;i<_OutputKeyKey.Count;i++)
+			for(int i=0;i<_OutputKey.Count;i++)
 			{
-				if(_lockKey.Contains(_OutputKeyKey[i]))
+				if(_lockKey.Contains(_OutputKey[i]))
 					rCount++;
 			}
 			
@@ -160,7 +160,7 @@ public class LockGameController : MonoBehaviour
 	{
 		for(int i=1;i<=lockIndicator.Length;i++)
 		{
-			if(_OutputKeyKey.Contains(i))
+			if(_OutputKey.Contains(i))
 			{
 				if(_lockKey.Contains(i))
 				{

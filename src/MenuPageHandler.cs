@@ -55,12 +55,12 @@ public class MenuPageHandler : MonoBehaviour
         obj_SignIn.SetActive(false);
     }
 
-    public void OnsignedOut()
+    public void OnSignedOut()
     {
         obj_SignIn.SetActive(true);
     }
 
-    public IEnumerator ShowDiscountPopUP(string text, float delay)
+    public IEnumerator ShowDiscountPopUp(string text, float delay)
     {
         yield return new WaitForSeconds(delay);
         txt_Discount.text = text;

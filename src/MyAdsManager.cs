@@ -11,7 +11,7 @@ public class MyAdsManager : MonoBehaviour
     /// </summary>
     public static MyAdsManager myScript;
     public PopUpTypes PopUpType;
-    public static string IsDiscPurhcased;
+    public static string IsDiscPurchased;
     public enum PopUpTypes
     {
         Native,

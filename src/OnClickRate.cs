@@ -4,11 +4,6 @@ public class OnClickRate : MonoBehaviour
 {
     Button button;
 
-	public OnClickRate()
-	{
-
-	}
-
 	void Awake()
     {
         button = GetComponent<Button>();

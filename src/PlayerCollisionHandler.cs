@@ -68,7 +68,7 @@ public class PlayerCollisionHandler : MonoBehaviour {
         // Checkpoints count only in game and before level clear. Each one adds 75 XP.
         if (_col.gameObject.tag == "EndPoint" && StaticVariables.mGameState == e_GAME_STATE.InGame && !_lvlClearActivate)
         {
-            LevelManager.instance.OnReachingChekcPoint();
+            LevelManager.instance.OnReachingCheckPoint();
             StaticVariables.iXPOnHit += 75;
             _col.GetComponent<CheckPointScript>().onCollisionCheckPoint();
         }

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public static class StaticVariables
 {
-    private static string str_HealthPackAvaliable = "JailGame_HealthPack";
-    private static string str_ShieldPackAvaliable = "JailGame_ShieldPack";
+    private static string str_HealthPackAvailable = "JailGame_HealthPack";
+    private static string str_ShieldPackAvailable = "JailGame_ShieldPack";
     private static string str_SelectedWeapon = "JailGame_WeaponSelected";
     private static string str_UnlockedWeapon = "JailGame_WeaponUnlocked";
     private static string str_HealthUpgraded = "JailGame_HealthUpgraded";
@@ -90,11 +90,11 @@ public static class StaticVariables
         get
         {
             // A fresh install starts with 5 health packs and 5 shields.
-            return PlayerPrefs.GetInt(StaticVariables.str_HealthPackAvaliable, 5);
+            return PlayerPrefs.GetInt(StaticVariables.str_HealthPackAvailable, 5);
         }
         set
         {
-            PlayerPrefs.SetInt(StaticVariables.str_HealthPackAvaliable, value);
+            PlayerPrefs.SetInt(StaticVariables.str_HealthPackAvailable, value);
         }
     }
 
@@ -102,11 +102,11 @@ public static class StaticVariables
     {
         get
         {
-            return PlayerPrefs.GetInt(StaticVariables.str_ShieldPackAvaliable, 5);
+            return PlayerPrefs.GetInt(StaticVariables.str_ShieldPackAvailable, 5);
         }
         set
         {
-            PlayerPrefs.SetInt(StaticVariables.str_ShieldPackAvaliable, value);
+            PlayerPrefs.SetInt(StaticVariables.str_ShieldPackAvailable, value);
         }
     }
 

@@ -75,10 +75,10 @@ public class UpgradeHandler : MonoBehaviour
 
     string str_ConsumablesVideoCheck = "ConsumablesVideoCount_";
 
-    int healthPAckCost = 1023;
+    int healthPackCost = 1023;
     int shieldPackCost = 1210;
     int healthPackVideo = 3;
-    int shiledPackVideo = 2;
+    int shieldPackVideo = 2;
     #endregion
 
     #region monoBehaviourFunctions
@@ -570,19 +570,19 @@ public class UpgradeHandler : MonoBehaviour
 
     #region Consumables
     /// <summary>
-    /// cONSUMBALES
+    /// Fills the consumables page: each pack's cost, videos left and packs owned.
     /// </summary>
     void SetConsumablesData()
     {
         int healthVideoCount = PlayerPrefs.GetInt(str_ConsumablesVideoCheck + 1);
-        txt_HealthPackCost.text = "" + healthPAckCost;
+        txt_HealthPackCost.text = "" + healthPackCost;
         // Remaining videos for a pack, e.g. shield needs 2, so after 1 view it shows 1.
         txt_HealthPackVideoCount.text = "" + (healthPackVideo - healthVideoCount);
         txt_HealthPackAvaliableCount.text = "" + StaticVariables.iHealthPackCount;
 
         int shieldVideoCount = PlayerPrefs.GetInt(str_ConsumablesVideoCheck + 2);
         txt_ShieldPackCost.text = "" + shieldPackCost;
-        txt_ShieldPackVideoCount.text = "" + (shiledPackVideo - shieldVideoCount);
+        txt_ShieldPackVideoCount.text = "" + (shieldPackVideo - shieldVideoCount);
         txt_ShieldPackAvaliableCount.text = "" + StaticVariables.iShieldPackCount;
     }
 
@@ -591,9 +591,9 @@ public class UpgradeHandler : MonoBehaviour
 
         if (selectedUpgrade == 1)
         {
-            if (healthPAckCost <= StaticVariables.iTotalCoins)
+            if (healthPackCost <= StaticVariables.iTotalCoins)
             {
-                StaticVariables.iTotalCoins -= healthPAckCost;
+                StaticVariables.iTotalCoins -= healthPackCost;
                 // A coin purchase also resets the video progress for that pack.
                 PlayerPrefs.SetInt(str_ConsumablesVideoCheck + 1, 0);
                 StaticVariables.iHealthPackCount += 5;
@@ -639,7 +639,7 @@ public class UpgradeHandler : MonoBehaviour
         {
             videoCount = PlayerPrefs.GetInt(str_ConsumablesVideoCheck + 2)+1;
             PlayerPrefs.SetInt(str_ConsumablesVideoCheck + 2, videoCount);
-            if (videoCount >= shiledPackVideo)
+            if (videoCount >= shieldPackVideo)
             {
                 StaticVariables.iShieldPackCount += 5;
                 PlayerPrefs.SetInt(str_ConsumablesVideoCheck + 2, 0);

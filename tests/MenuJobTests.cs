@@ -206,10 +206,10 @@ public class MenuJobTests : GameTest
     [Fact]
     public void Job11_DailyBonusFirstLaunch()
     {
-        Assert.True(DailyBonusScript.isDailyBonusAvaliable);
+        Assert.True(DailyBonusScript.isDailyBonusAvailable);
         Assert.Equal(1, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount));
         Assert.Equal(0, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed));
-        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
+        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusDate));
 
         // The device's language changes between two sessions of the same day, after a claim.
         CultureInfo culture = CultureInfo.CurrentCulture;
@@ -225,9 +225,9 @@ public class MenuJobTests : GameTest
         {
             CultureInfo.CurrentCulture = culture;
         }
-        Assert.False(DailyBonusScript.isDailyBonusAvaliable);
+        Assert.False(DailyBonusScript.isDailyBonusAvailable);
         Assert.Equal(1, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount));
-        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
+        Assert.Equal(System.DateTime.Today.ToString(CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusDate));
     }
 
     [Fact]

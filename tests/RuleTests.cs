@@ -134,13 +134,13 @@ public class RuleTests : GameTest
     [InlineData(3, 1, 3, true, 1)]
     public void DailyBonus_FollowsItsRules(int daysAgo, int claimed, int streak, bool available, int newStreak)
     {
-        PlayerPrefs.SetString(DailyBonusScript._dailyBonusStrin, System.DateTime.Today.AddDays(-daysAgo).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(DailyBonusScript._dailyBonusDate, System.DateTime.Today.AddDays(-daysAgo).ToString(System.Globalization.CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt(DailyBonusScript._dailyBonusClaimed, claimed);
         PlayerPrefs.SetInt(DailyBonusScript._dailyBonusDaysCount, streak);
         Run("load MenuScene");
-        Assert.Equal(available, DailyBonusScript.isDailyBonusAvaliable);
+        Assert.Equal(available, DailyBonusScript.isDailyBonusAvailable);
         Assert.Equal(newStreak, PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount));
-        Assert.Equal(System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusStrin));
+        Assert.Equal(System.DateTime.Today.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerPrefs.GetString(DailyBonusScript._dailyBonusDate));
     }
 
     [Fact]
